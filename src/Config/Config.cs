@@ -424,8 +424,8 @@ namespace Config
         /// <returns>В случае успешных действий CFG_Ok</returns>
         public static CFG_Res CFG_Save_SongEnable (bool Data)
         {
-            // SongEnable, the field Sound reads, is not updated here, so the change has no effect
-            // on sounds until Load_Config runs again.
+            // SongEnable, the field Sound reads, is updated too, so the change takes effect at once.
+            SongEnable = Data;
             UCD_Win.Properties.Settings.Default.SongEnable = Data;
             UCD_Win.Properties.Settings.Default.Save();
 

@@ -1031,12 +1031,12 @@ namespace UCD_Port
 
             try
             {
-                // A WaitOne timeout sets rez but leaves ERR as Err_No, so that failure is reported
-                // as code 0 with Err_No. The discards below still run in that case, without
-                // holding the mutex.
+                // A WaitOne timeout is reported as code 0 with Err_Mutex_Time_Out. The discards
+                // below still run in that case, without holding the mutex.
                 if (!Potr_Mutex.WaitOne(2000))
                 {
                     rez = true;
+                    ERR = Err_com_port.Err_Mutex_Time_Out;
                 }
             }
             catch (System.Exception)

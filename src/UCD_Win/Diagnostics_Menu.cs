@@ -6,8 +6,8 @@ using System.Linq;
 using System.Windows.Forms;
 
 using UCD_Win.Menu;
-using UCD_Win.Config;
-using UCD_Win.Thread_Types;
+using Config;
+using Thread_Types;
 
 using UCD_Port;
 
@@ -511,7 +511,7 @@ namespace UCD_Win
           Get_Ext_Line_II_Req = false;
           // The flag is cleared before the next request, so the next address again starts with a
           // first-line request.
-          Err_com_port_Dev = Port_UCD.Read_Ext_Req_Dev(Adr_Dev, 0, Get_Ext_Line_II_Req, ref Get_Ext_Line_II);
+          Err_com_port_Dev = Port_UCD.Read_Ext_Req_Dev(Adr_Dev, 0, Get_Ext_Line_II_Req, ref Get_Ext_Line_I);
           if (Err_com_port_Dev != Err_com_port.Err_No)
           {
             Err_Indication = true;
