@@ -15,4 +15,4 @@ trap 'kill $line_pid 2>/dev/null; wait' EXIT
 while [ ! -e "$port" ]; do kill -0 $line_pid 2>/dev/null || exit 1; sleep 0.1; done
 
 cd "$root"
-MONO_IOMAP=all LD_PRELOAD="$here/build/pty_modem.so" mono "$exe"
+ALSA_CONFIG_PATH=$here/asound.conf MONO_IOMAP=all LD_PRELOAD="$here/build/pty_modem.so" mono "$exe"

@@ -11,13 +11,15 @@ mkdir -p stubs/build
 gcc -shared -fPIC -o stubs/build/pty_modem.so stubs/pty_modem.c -ldl
 
 if [ -z "$DISPLAY" ]; then
-    Xvfb :77 -screen 0 1024x768x24 >/dev/null 2>&1 & xvfb=$!
-    trap 'kill $xvfb' EXIT
-    export DISPLAY=:77
-    sleep 1
+    display=$(mktemp)
+    Xvfb -displayfd 5 -screen 0 1024x768x24 5>"$display" 2>/dev/null & xvfb=$!
+    trap 'kill $xvfb; wait $xvfb' EXIT
+    while [ ! -s "$display" ]; do kill -0 $xvfb || exit 1; sleep 0.1; done
+    export DISPLAY=:$(cat "$display")
 fi
 # Settings the tests save stay out of the user's own
 export XDG_DATA_HOME=$(mktemp -d)
+export ALSA_CONFIG_PATH=$root/stubs/asound.conf
 runner=${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe
 MONO_IOMAP=all LD_PRELOAD=$root/stubs/build/pty_modem.so mono "$runner" \
     tests/UCD_Win.Tests/bin/Release/net48/UCD_Win.Tests.dll -noshadow "$@" | tee /tmp/ucd_tests.log

@@ -152,10 +152,12 @@ namespace UCD_Win
         }
 
         /// <summary>
-        /// Закрытие экранов (каждый сохраняет свои настройки), затем порта
+        /// Скрытие экрана (останавливает его поток), закрытие экранов (каждый сохраняет свои
+        /// настройки), затем порта
         /// </summary>
         private void Main_Form_FormClosing(object sender, FormClosingEventArgs e)
         {
+            Show_Menu(0);
             for (int i = 1; i < Screens.Length; i++)
             {
                 Screens[i].Close();

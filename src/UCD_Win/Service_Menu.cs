@@ -1738,7 +1738,7 @@ namespace UCD_Win
                 (BPKPA_Set_Panel.Visible == true))
             {
                 if ((e.Control == true) &&
-                    (e.KeyValue == 49))
+                    (e.KeyCode == Keys.D1))
                 {
                     Write_Err = Port_UCD.Write_Out_Port((byte)(CurAdrVal.Value - OffSet_Adr), 1);
                     if (Write_Err != UCD_Port.Err_com_port.Err_No)
@@ -1748,7 +1748,7 @@ namespace UCD_Win
                 }
 
                 if ((e.Control == true) &&
-                    (e.KeyValue == 50))
+                    (e.KeyCode == Keys.D2))
                 {
                     Write_Err = Port_UCD.Write_Out_Port((byte)(CurAdrVal.Value - OffSet_Adr), 2);
                     if (Write_Err != UCD_Port.Err_com_port.Err_No)
@@ -1760,7 +1760,7 @@ namespace UCD_Win
             }
             else
             {
-                if (((e.Control == true) && (e.KeyValue == 49)) || ((e.Control == true) && (e.KeyValue == 50)))
+                if (((e.Control == true) && (e.KeyCode == Keys.D1)) || ((e.Control == true) && (e.KeyCode == Keys.D2)))
                 {
                     Sound.Beep_Err();
                 }

@@ -1,10 +1,14 @@
 using System;
+using System.Collections.Concurrent;
+using System.Globalization;
+using System.Linq;
 using System.Diagnostics;
 using System.IO;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
+using Config;
 using UCD_Port;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -48,22 +52,43 @@ namespace UCD_Win.Tests
     }
 
     /// <summary>
-    /// Runs a screen test on a UI thread of its own, so BackgroundWorker reports come back to it
-    /// through the Windows Forms context, and pumps its messages as the program's loop would
+    /// Runs screen tests on one UI thread that lives as long as the run (Mono posts every
+    /// Windows Forms context through a control made on the first UI thread), so BackgroundWorker
+    /// reports come back to it, and pumps its messages as the program's loop would
     /// </summary>
     public static class UI
     {
-        public static void Run(Action Body)
+        static readonly BlockingCollection<Action> Queue = new BlockingCollection<Action>();
+
+        static UI()
         {
-            Exception Error = null;
             Thread T = new Thread(() =>
             {
                 SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
-                try { Body(); } catch (Exception e) { Error = e; }
+                foreach (Action A in Queue.GetConsumingEnumerable()) A();
             });
+            T.IsBackground = true;
             T.SetApartmentState(ApartmentState.STA);
             T.Start();
-            T.Join();
+        }
+
+        public static void Run(Action Body)
+        {
+            Exception Error = null;
+            ManualResetEvent Done = new ManualResetEvent(false);
+            Queue.Add(() =>
+            {
+                try
+                {
+                    CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+                    ConfigParser.Load_Config();
+                    Body();
+                }
+                catch (Exception e) { Error = e; }
+                foreach (Form F in Application.OpenForms.Cast<Form>().ToList()) F.Dispose();
+                Done.Set();
+            });
+            Assert.True(Done.WaitOne(TimeSpan.FromMinutes(2)), "the UI thread does not answer");
             if (Error != null) throw new Exception("UI test failed", Error);
         }
 
