@@ -23,4 +23,6 @@ export ALSA_CONFIG_PATH=$root/stubs/asound.conf
 runner=${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe
 MONO_IOMAP=all LD_PRELOAD=$root/stubs/build/pty_modem.so mono "$runner" \
     tests/UCD_Win.Tests/bin/Release/net48/UCD_Win.Tests.dll -noshadow "$@" | tee /tmp/ucd_tests.log
+rc=${PIPESTATUS[0]}
 awk '/Total: /{gsub(",",""); t=$3; e=$5; f=$7; s=$9; print t-e-f-s " passed, " e+f " failed, " s " skipped"}' /tmp/ucd_tests.log
+exit $rc
