@@ -113,23 +113,32 @@ namespace UCD_Win.Tests
         public static string Modal_Text(Action Act, int Seconds = 20)
         {
             string Text = "";
-            int Forms = Application.OpenForms.Count;
             DateTime End = DateTime.Now.AddSeconds(Seconds);
             System.Windows.Forms.Timer T = new System.Windows.Forms.Timer { Interval = 50 };
             T.Tick += (s, e) =>
             {
-                Form Modal = null;
-                foreach (Form F in Application.OpenForms) if (F.Modal && F.Visible) Modal = F;
-                if (Modal == null) { if (DateTime.Now > End) T.Stop(); return; }
-                T.Stop();
-                System.Reflection.FieldInfo Msg = Modal.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
-                Text = Msg != null ? (string)Msg.GetValue(Modal) : Modal_Labels(Modal);
-                Modal.Close();
+                string Shown = Close_Modal();
+                if (Shown != null) Text = Shown;
+                if (Shown != null || DateTime.Now > End) T.Stop();
             };
             T.Start();
             Act();
             Wait(() => !T.Enabled, Seconds + 1);
             T.Dispose();
+            return Text;
+        }
+
+        /// <summary>
+        /// Closes the open modal window (message box or dialog) and returns its text; null when
+        /// none is open
+        /// </summary>
+        public static string Close_Modal()
+        {
+            Form Modal = Application.OpenForms.Cast<Form>().LastOrDefault(F => F.Modal && F.Visible);
+            if (Modal == null) return null;
+            System.Reflection.FieldInfo Msg = Modal.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+            string Text = Msg != null ? (string)Msg.GetValue(Modal) : Modal_Labels(Modal);
+            Modal.Close();
             return Text;
         }
 

@@ -246,11 +246,8 @@ namespace UCD_Win.Tests
         {
             T.Tick += (s, e) =>
             {
-                Form Box = Application.OpenForms.Cast<Form>().FirstOrDefault(F => F.Modal && F.Visible);
-                if (Box == null) return;
-                FieldInfo Msg = Box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
-                Seen.Add(Msg != null ? (string)Msg.GetValue(Box) : Box.Text);
-                Box.Close();
+                string Text = UI.Close_Modal();
+                if (Text != null) Seen.Add(Text);
             };
             T.Start();
         }
