@@ -404,7 +404,7 @@ namespace UCD_Port
                     // A reply with a good CRC whose first byte differs from the first byte sent is
                     // treated as meant for another request. It is dropped and another SizeReadData
                     // bytes are read. This repeats until a reply matches, a read fails or times
-                    // out, or a reply is shorter than 3 bytes.
+                    // out, a reply has a bad CRC, or a reply is shorter than 3 bytes.
                     do
                     {
                         ReadData = Read_UCDPort(SizeReadData);
@@ -428,9 +428,9 @@ namespace UCD_Port
                                 }
                                 else
                                 {
-                                    // On a CRC error the loop goes on reading with ERR already
-                                    // set, so a later matching reply still returns Err_CRC.
+                                    // A CRC error ends the read; the caller retries the request.
                                     ERR = Err_com_port.Err_CRC;
+                                    rez = true;
                                 }
                             }
                             else
@@ -1032,7 +1032,7 @@ namespace UCD_Port
             try
             {
                 // A WaitOne timeout is reported as code 0 with Err_Mutex_Time_Out. The discards
-                // below still run in that case, without holding the mutex.
+                // below are skipped in that case, so another thread's exchange is left alone.
                 if (!Potr_Mutex.WaitOne(2000))
                 {
                     rez = true;
@@ -1045,24 +1045,27 @@ namespace UCD_Port
                 ERR = Err_com_port.Err_Mutex_Time_Out;
             }
 
-            try
+            if (rez == false)
             {
-                HandlePort.DiscardOutBuffer();
-            }
-            catch (System.Exception)
-            {
-                rez = true;
-                ERR = Err_com_port.Err_Write_Port;
-            }
+                try
+                {
+                    HandlePort.DiscardOutBuffer();
+                }
+                catch (System.Exception)
+                {
+                    rez = true;
+                    ERR = Err_com_port.Err_Write_Port;
+                }
 
-            try
-            {
-                HandlePort.DiscardInBuffer();
-            }
-            catch (System.Exception)
-            {
-                rez = true;
-                ERR = Err_com_port.Err_Read_Port;
+                try
+                {
+                    HandlePort.DiscardInBuffer();
+                }
+                catch (System.Exception)
+                {
+                    rez = true;
+                    ERR = Err_com_port.Err_Read_Port;
+                }
             }
 
             if (rez == false)

@@ -253,7 +253,7 @@ namespace UCD_Win
                 outdata = (Out_Data_Thread_Search_Dev)e.UserState;
 
                 DataLineDevList.Add(outdata);
-                Synchronize_Dev_List(1, true);
+                Synchronize_Dev_List(1, this.ShowAllDev.Checked);
             }
         }
 

@@ -324,6 +324,7 @@ namespace UCD_Win
                         Err = Port_UCD.Read_Ext_Req_Dev(CurAdr, 0, false, ref Req_Dev);
                         Err = Port_UCD.Read_Ext_Req_Dev(CurAdr, 0, false, ref Req_Dev);
                     }
+                    OffSet_Adr = LastDetectTypeDev_OffSet;
                     e.Cancel = true;
                     break;
                 }
@@ -349,8 +350,9 @@ namespace UCD_Win
                 }
 
                 // This copies the offset from the last finished pass for the UI-thread handlers,
-                // which address the device as CurAdrVal - OffSet_Adr. It is set once per pass, so
-                // a handler can see a value one pass old.
+                // which address the device as CurAdrVal - OffSet_Adr. It is set once per pass and
+                // once more on stop, so a handler running beside the poller can see a value one
+                // pass old, and a write started after the stop sees the last pass's offset.
                 OffSet_Adr = LastDetectTypeDev_OffSet;
                 TypeDevice Next_TypeDev;
                 int Next_OffSet;
@@ -598,8 +600,9 @@ namespace UCD_Win
                                         }
                                     }
                                 }
-                                // Если нет ошибок
-                                if (Port_Read_Err == false)
+                                // Если нет ошибок. A device that the retry poll found gone has
+                                // already moved the step to Step_Wait_Connect_Dev and is not compared.
+                                if ((Port_Read_Err == false) && (Step == Step_Thread_Service.Step_Normal_Work))
                                 {
                                     // A type different from the one detected means another device
                                     // answers now. Detection restarts from Step_Init on the next
@@ -1309,8 +1312,9 @@ namespace UCD_Win
                             // B1 and the bits set below are changed here.
                             WriteEEPROM = new Write_Full_EEPROM_CRC((byte)Current_Data_Dev.Adr, CurEEPROM);
 
-                            // B1 takes the new address.
-                            WriteEEPROM.B1 = (byte)NewAdrVal.Value;
+                            // B1, the base address, takes a changed new address. An unchanged one
+                            // keeps the stored base, so a unit opened at its second address stays put.
+                            WriteEEPROM.B1 = (NewAdrVal.Value == CurAdrVal.Value) ? CurEEPROM.B1 : (byte)NewAdrVal.Value;
 
                             Bit_Operations.SetBit_State(ref WriteEEPROM.B4, 2, BPKPA_TW_NC_Ch_1.Checked);
                             Bit_Operations.SetBit_State(ref WriteEEPROM.B4, 3, BPKPA_TW_NC_Ch_2.Checked);
@@ -1411,7 +1415,7 @@ namespace UCD_Win
 
                             WriteEEPROM = new Write_Full_EEPROM_CRC((byte)Current_Data_Dev.Adr, CurEEPROM);
 
-                            WriteEEPROM.B1 = (byte)NewAdrVal.Value;
+                            WriteEEPROM.B1 = (NewAdrVal.Value == CurAdrVal.Value) ? CurEEPROM.B1 : (byte)NewAdrVal.Value;
 
                             Bit_Operations.SetBit_State(ref WriteEEPROM.B4, 0, BSA_TW_NC_Ch_1.Checked);
                             Bit_Operations.SetBit_State(ref WriteEEPROM.B4, 1, BSA_TW_NC_Ch_2.Checked);
@@ -1521,7 +1525,7 @@ namespace UCD_Win
 
                             WriteEEPROM = new Write_Full_EEPROM_CRC((byte)OffSet, CurEEPROM);
 
-                            WriteEEPROM.B1 = (byte)NewAdrVal.Value;
+                            WriteEEPROM.B1 = (NewAdrVal.Value == CurAdrVal.Value) ? CurEEPROM.B1 : (byte)NewAdrVal.Value;
 
                             // BKA uses the same B4 bits as BPKPA (2 and 3 for NC, 6 and 7 for
                             // enable), and pulse mode goes to bit 7 of B6.

@@ -354,6 +354,7 @@ namespace UCD_Win
             Processing_Win processing_win = new Processing_Win(Port_UCD);
             // Modal: this handler returns only after the processing window closes.
             processing_win.ShowDialog();
+            processing_win.Dispose();
         }
         /// <summary>
         /// Звук

@@ -190,6 +190,13 @@ namespace UCD_Win.Tests
                     Write(S, Write_But.PerformClick);
                     Assert.Equal(Err_com_port.Err_No, L.Port.Read_EEPROM_Full_Dev(40, ref EE));
                     Assert.Equal(new byte[] { 40, 0xB2 }, new[] { EE.B1, EE.B4 });
+
+                    // written from its second address with the address unchanged, the БСА keeps base 40
+                    Detect(S, TypeDevice.td_BSA, 41, () => S.Set_Current_Adr(41));
+                    UI.Get<CheckBox>(S, "BSA_Ch_3_Enable").Checked = true;
+                    Write(S, Write_But.PerformClick);
+                    Assert.Equal(Err_com_port.Err_No, L.Port.Read_EEPROM_Full_Dev(40, ref EE));
+                    Assert.Equal(new byte[] { 40, 0xF2 }, new[] { EE.B1, EE.B4 });
                     Stop(S);
                     S.Close();
                 });
