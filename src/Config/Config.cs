@@ -104,7 +104,7 @@ namespace Config
         /// </summary>
         /// <param name="Res">Результат для перевода</param>
         /// <returns>Строка</returns>
-        public static string CFG_Res_2_Srt(CFG_Res Res)
+        public static string CFG_Res_2_Str(CFG_Res Res)
         {
             // Starts empty so that success codes and unknown values come back as an empty string,
             // not null.

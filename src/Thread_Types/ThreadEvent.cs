@@ -5,7 +5,7 @@ namespace Thread_Types
     /// </summary>
     public enum ThreadEvent
     {
-        ThEvt_Сompleted,
+        ThEvt_Completed,
         ThEvt_Error,
         ThEvt_Abort,
         ThEvt_Started,

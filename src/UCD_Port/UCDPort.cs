@@ -21,14 +21,14 @@ namespace UCD_Port
 
         public const byte STATUS_OK = 0;
 
-        Mutex Potr_Mutex;
+        Mutex Port_Mutex;
         System.IO.Ports.SerialPort HandlePort;
         BackgroundWorker hScanLineWorker;
 
         public UCDPort()
         {
             HandlePort = new SerialPort();
-            Potr_Mutex = new Mutex();
+            Port_Mutex = new Mutex();
             hScanLineWorker = new BackgroundWorker();
             hScanLineWorker.WorkerReportsProgress = true;
             hScanLineWorker.WorkerSupportsCancellation = true;
@@ -347,7 +347,7 @@ namespace UCD_Port
         }
 
         /// <summary>
-        /// Runs one request/reply exchange under Potr_Mutex, so it never interleaves with another
+        /// Runs one request/reply exchange under Port_Mutex, so it never interleaves with another
         /// exchange or with the line scan. If the mutex cannot be taken within 2000 ms, it returns
         /// Err_Mutex_Time_Out without touching the port.
         /// </summary>
@@ -359,7 +359,7 @@ namespace UCD_Port
 
             try
             {
-                if (!Potr_Mutex.WaitOne(2000))
+                if (!Port_Mutex.WaitOne(2000))
                 {
 					
                     return Err_com_port.Err_Mutex_Time_Out;
@@ -447,7 +447,7 @@ namespace UCD_Port
             // and reads. Early returns before this point happen only when the mutex was not taken.
             try
             {
-                Potr_Mutex.ReleaseMutex();
+                Port_Mutex.ReleaseMutex();
             }
             catch (System.Exception)
             {
@@ -1033,7 +1033,7 @@ namespace UCD_Port
             {
                 // A WaitOne timeout is reported as code 0 with Err_Mutex_Time_Out. The discards
                 // below are skipped in that case, so another thread's exchange is left alone.
-                if (!Potr_Mutex.WaitOne(2000))
+                if (!Port_Mutex.WaitOne(2000))
                 {
                     rez = true;
                     ERR = Err_com_port.Err_Mutex_Time_Out;
@@ -1160,7 +1160,7 @@ namespace UCD_Port
             // swallowed.
             try
             {
-                Potr_Mutex.ReleaseMutex();
+                Port_Mutex.ReleaseMutex();
             }
             catch (System.Exception)
             {

@@ -696,7 +696,7 @@ namespace UCD_Win
       }
       else
       {
-        Diag = new Data_Thread_WorkerCompleted(ThreadEvent.ThEvt_Сompleted, null);
+        Diag = new Data_Thread_WorkerCompleted(ThreadEvent.ThEvt_Completed, null);
       }
 
       // This is read in RunWorkerCompleted as a Data_Thread_WorkerCompleted.
@@ -840,7 +840,7 @@ namespace UCD_Win
       }
     }
 
-    private void StartStop_Diagnistic()
+    private void StartStop_Diagnostic()
     {
       // Проверка совместимости адресов
       if (EndAdrVal.Value < StartAdrVal.Value)
@@ -880,7 +880,7 @@ namespace UCD_Win
     // Щелчок запуска и останова опроса
     private void StartStopBut_Click(object sender, EventArgs e)
     {
-      StartStop_Diagnistic();
+      StartStop_Diagnostic();
     }
 
     #region Таблица линий извещателей и точек
@@ -1059,50 +1059,50 @@ namespace UCD_Win
               Data_IPTMDA IPTMDA_Dev = (Data_IPTMDA)Dev.Specific_Data_Dev;
 
               Item = new ListViewItem();
-              ListViewItem.ListViewSubItem Sub_Item_IPTDMA1 = new ListViewItem.ListViewSubItem();
+              ListViewItem.ListViewSubItem Sub_Item_IPTMDA1 = new ListViewItem.ListViewSubItem();
 
               Item.Text = "Чувствительность:";
-              Sub_Item_IPTDMA1.Text = Convert.ToString((IPTMDA_Dev.FS_Sensitivity));
+              Sub_Item_IPTMDA1.Text = Convert.ToString((IPTMDA_Dev.FS_Sensitivity));
               Item.Group = Line_Group;
-              Item.SubItems.Add(Sub_Item_IPTDMA1);
+              Item.SubItems.Add(Sub_Item_IPTMDA1);
               Data_Dev_Line_Table.Items.Add(Item);
 
               
               Item = new ListViewItem();
-              ListViewItem.ListViewSubItem Sub_Item_IPTDMA3 = new ListViewItem.ListViewSubItem();
-              ListViewItem.ListViewSubItem Sub_Item_IPTDMA4 = new ListViewItem.ListViewSubItem();
-              ListViewItem.ListViewSubItem Sub_Item_IPTDMA5 = new ListViewItem.ListViewSubItem();
+              ListViewItem.ListViewSubItem Sub_Item_IPTMDA3 = new ListViewItem.ListViewSubItem();
+              ListViewItem.ListViewSubItem Sub_Item_IPTMDA4 = new ListViewItem.ListViewSubItem();
+              ListViewItem.ListViewSubItem Sub_Item_IPTMDA5 = new ListViewItem.ListViewSubItem();
 
               Item.Text = "Уровень '0':";
-              Sub_Item_IPTDMA3.Text = Convert.ToString((IPTMDA_Dev.Real_Lev0));
-              Sub_Item_IPTDMA4.Text = "Уровень фона:";
-              Sub_Item_IPTDMA5.Text = Convert.ToString((IPTMDA_Dev.Real_Mirror));
+              Sub_Item_IPTMDA3.Text = Convert.ToString((IPTMDA_Dev.Real_Lev0));
+              Sub_Item_IPTMDA4.Text = "Уровень фона:";
+              Sub_Item_IPTMDA5.Text = Convert.ToString((IPTMDA_Dev.Real_Mirror));
               Item.Group = Line_Group;
-              Item.SubItems.AddRange(new ListViewItem.ListViewSubItem[] {Sub_Item_IPTDMA3, Sub_Item_IPTDMA4, Sub_Item_IPTDMA5});
+              Item.SubItems.AddRange(new ListViewItem.ListViewSubItem[] {Sub_Item_IPTMDA3, Sub_Item_IPTMDA4, Sub_Item_IPTMDA5});
               Data_Dev_Line_Table.Items.Add(Item);
 
               Item = new ListViewItem();
-              ListViewItem.ListViewSubItem Sub_Item_IPTDMA51 = new ListViewItem.ListViewSubItem();
-              ListViewItem.ListViewSubItem Sub_Item_IPTDMA52 = new ListViewItem.ListViewSubItem();
+              ListViewItem.ListViewSubItem Sub_Item_IPTMDA51 = new ListViewItem.ListViewSubItem();
+              ListViewItem.ListViewSubItem Sub_Item_IPTMDA52 = new ListViewItem.ListViewSubItem();
 
               Item.Text = "Темп. тревоги,°C";
-              Sub_Item_IPTDMA51.Text = "Темп. текущая,°C";
-              Sub_Item_IPTDMA52.Text = "Темп. без калиб.,°C";
+              Sub_Item_IPTMDA51.Text = "Темп. текущая,°C";
+              Sub_Item_IPTMDA52.Text = "Темп. без калиб.,°C";
 
               Item.Group = Line_Group;
-              Item.SubItems.AddRange(new ListViewItem.ListViewSubItem[] {Sub_Item_IPTDMA51, Sub_Item_IPTDMA52});
+              Item.SubItems.AddRange(new ListViewItem.ListViewSubItem[] {Sub_Item_IPTMDA51, Sub_Item_IPTMDA52});
               Data_Dev_Line_Table.Items.Add(Item);
 
               Item = new ListViewItem();
-              ListViewItem.ListViewSubItem Sub_Item_IPTDMA53 = new ListViewItem.ListViewSubItem();
-              ListViewItem.ListViewSubItem Sub_Item_IPTDMA54 = new ListViewItem.ListViewSubItem();
+              ListViewItem.ListViewSubItem Sub_Item_IPTMDA53 = new ListViewItem.ListViewSubItem();
+              ListViewItem.ListViewSubItem Sub_Item_IPTMDA54 = new ListViewItem.ListViewSubItem();
 
               Item.Text = Convert.ToString((IPTMDA_Dev.Alarm_Temp));
-              Sub_Item_IPTDMA53.Text = Convert.ToString((IPTMDA_Dev.Real_Temp));
-              Sub_Item_IPTDMA54.Text = Convert.ToString((IPTMDA_Dev.Real_Temp_No_Calibration));
+              Sub_Item_IPTMDA53.Text = Convert.ToString((IPTMDA_Dev.Real_Temp));
+              Sub_Item_IPTMDA54.Text = Convert.ToString((IPTMDA_Dev.Real_Temp_No_Calibration));
 
               Item.Group = Line_Group;
-              Item.SubItems.AddRange(new ListViewItem.ListViewSubItem[] {Sub_Item_IPTDMA53, Sub_Item_IPTDMA54});
+              Item.SubItems.AddRange(new ListViewItem.ListViewSubItem[] {Sub_Item_IPTMDA53, Sub_Item_IPTMDA54});
               Data_Dev_Line_Table.Items.Add(Item);
               
               break;
@@ -1332,7 +1332,7 @@ namespace UCD_Win
     {
       if (e.KeyCode == Keys.Return)
       {
-        StartStop_Diagnistic();
+        StartStop_Diagnostic();
 
         e.Handled = true;
       }
@@ -1374,7 +1374,7 @@ namespace UCD_Win
       {
         MessageBoxButtons Panel = MessageBoxButtons.OK;
         // A failed save is only reported. The form still closes.
-        MessageBox.Show(ConfigParser.CFG_Res_2_Srt(SaveRet), "Ошибка файла конфигурации", Panel);
+        MessageBox.Show(ConfigParser.CFG_Res_2_Str(SaveRet), "Ошибка файла конфигурации", Panel);
       }
     }
 

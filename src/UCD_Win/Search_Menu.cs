@@ -231,12 +231,12 @@ namespace UCD_Win
             Data_Thread_WorkerCompleted tmp_data;
 
             // WorkerCompleted marks an error exit, and err holds the code that RunWorkerCompleted
-            // shows. A normal end reports ThEvt_Сompleted.
+            // shows. A normal end reports ThEvt_Completed.
             if (WorkerCompleted) {
                 tmp_data = new Data_Thread_WorkerCompleted(ThreadEvent.ThEvt_Error, null);
                 tmp_data.User_Data = err;
             } else {
-                tmp_data = new Data_Thread_WorkerCompleted(ThreadEvent.ThEvt_Сompleted, null);
+                tmp_data = new Data_Thread_WorkerCompleted(ThreadEvent.ThEvt_Completed, null);
             }
             e.Result = tmp_data;
             return;
@@ -770,7 +770,7 @@ namespace UCD_Win
                                                    Autoscroll.Checked);
             if (CFG != CFG_Res.CFG_Ok) {
                 MessageBoxButtons butons = MessageBoxButtons.OK;
-                MessageBox.Show(ConfigParser.CFG_Res_2_Srt(CFG), "Ошибка файла конфигурации", butons);
+                MessageBox.Show(ConfigParser.CFG_Res_2_Str(CFG), "Ошибка файла конфигурации", butons);
             }
         
         }

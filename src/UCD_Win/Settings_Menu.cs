@@ -348,7 +348,7 @@ namespace UCD_Win
             // A save failure is only reported. The port stays reopened with the new values and the
             // processing dialog below still opens.
             if (Config.CFG_Res.CFG_Ok != rs)
-                MessageBox.Show(this, Config.ConfigParser.CFG_Res_2_Srt(rs), "Ошибка файла конфигурации",
+                MessageBox.Show(this, Config.ConfigParser.CFG_Res_2_Str(rs), "Ошибка файла конфигурации",
                                        MessageBoxButtons.OK, MessageBoxIcon.Exclamation,
                                        MessageBoxDefaultButton.Button1);
             Processing_Win processing_win = new Processing_Win(Port_UCD);
@@ -366,7 +366,7 @@ namespace UCD_Win
             // reverted, so the screen and the file can disagree.
             rs = Config.ConfigParser.CFG_Save_SongEnable(Sound.Checked);
             if (Config.CFG_Res.CFG_Ok != rs)
-                MessageBox.Show(this, Config.ConfigParser.CFG_Res_2_Srt(rs), "Ошибка файла конфигурации",
+                MessageBox.Show(this, Config.ConfigParser.CFG_Res_2_Str(rs), "Ошибка файла конфигурации",
                                 MessageBoxButtons.OK, MessageBoxIcon.Exclamation,
                                 MessageBoxDefaultButton.Button1);
             if (Sound.Checked)

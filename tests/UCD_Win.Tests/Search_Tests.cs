@@ -118,7 +118,7 @@ namespace UCD_Win.Tests
             using (Line L = new Line())
             using (ManualResetEvent Held = new ManualResetEvent(false), Release = new ManualResetEvent(false))
             {
-                Mutex Port_Mutex = UI.Get<Mutex>(L.Port, "Potr_Mutex");
+                Mutex Port_Mutex = UI.Get<Mutex>(L.Port, "Port_Mutex");
                 Thread Holder = new Thread(() => { Port_Mutex.WaitOne(); Held.Set(); Release.WaitOne(); Port_Mutex.ReleaseMutex(); });
                 Holder.Start();
                 Held.WaitOne();
