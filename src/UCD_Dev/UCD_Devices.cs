@@ -13,7 +13,7 @@ namespace UCD_Dev
         /// <summary>
         /// Температура датчика TMP по коду, °C: 91 значение, шаг 5 °C (0..450)
         /// </summary>
-        public static readonly int[] TempMapNote = Enumerable.Range(0, 91).Select(i => i * 5).ToArray();
+        public static readonly int[] TempMapTMP = Enumerable.Range(0, 91).Select(i => i * 5).ToArray();
 
         /// <summary>
         /// Температура датчика NTC по коду, °C: 64 значения, шаг 2 °C (0..126)

@@ -317,22 +317,22 @@ namespace UCD_Dev
         public Data_IPTMA(UCD_Types.Re_Get_ID ID_Dev_Lite, UCD_Types.Re_Get_EEPROM Data_EEPROM)
         {
             // Расчётные величины
-            int Naut = ID_Dev_Lite.ID1 & 0x0F;
+            int Revision = ID_Dev_Lite.ID1 & 0x0F;
 
             this.Real_Lev0 = ID_Dev_Lite.ID3;
             // B3 is checked against the table length, and -1 marks an index outside the table
             // rather than throwing.
-            if (Data_EEPROM.B3 < UCD_Devices.TempMapNote.Length)
+            if (Data_EEPROM.B3 < UCD_Devices.TempMapTMP.Length)
             {
-                this.Alarm_Temp_TMP = UCD_Devices.TempMapNote[Data_EEPROM.B3];
+                this.Alarm_Temp_TMP = UCD_Devices.TempMapTMP[Data_EEPROM.B3];
             }
             else
             {
                 this.Alarm_Temp_TMP = -1;
             }
-            if (ID_Dev_Lite.ID4 < UCD_Devices.TempMapNote.Length)
+            if (ID_Dev_Lite.ID4 < UCD_Devices.TempMapTMP.Length)
             {
-                this.Real_Temp_TMP = UCD_Devices.TempMapNote[ID_Dev_Lite.ID4];
+                this.Real_Temp_TMP = UCD_Devices.TempMapTMP[ID_Dev_Lite.ID4];
             }
             else
             {
@@ -340,7 +340,7 @@ namespace UCD_Dev
             }
 			
             // Если данные NTC есть, то рассчитываем их
-            if (Naut > 3)
+            if (Revision > 3)
             {
                 this.Is_NTC = true;
 
@@ -388,16 +388,16 @@ namespace UCD_Dev
         public Data_IPTMA(UCD_Types.Re_Get_ID ID_Dev_Lite, UCD_Types.Re_Get_Ful_EEPROM Data_Ful_EEPROM)
         {
             // Расчётные величины
-            int Naut = ID_Dev_Lite.ID1 & 0x0F;
+            int Revision = ID_Dev_Lite.ID1 & 0x0F;
 
             this.Real_Lev0 = ID_Dev_Lite.ID3;
-            // This overload has no length check, so a B3 or ID4 beyond TempMapNote throws
+            // This overload has no length check, so a B3 or ID4 beyond TempMapTMP throws
             // IndexOutOfRangeException.
-            this.Alarm_Temp_TMP = UCD_Devices.TempMapNote[Data_Ful_EEPROM.B3];
-            this.Real_Temp_TMP = UCD_Devices.TempMapNote[ID_Dev_Lite.ID4];
+            this.Alarm_Temp_TMP = UCD_Devices.TempMapTMP[Data_Ful_EEPROM.B3];
+            this.Real_Temp_TMP = UCD_Devices.TempMapTMP[ID_Dev_Lite.ID4];
 			
             // Если данные NTC есть, то рассчитываем их
-            if (Naut > 3)
+            if (Revision > 3)
             {
                 this.Is_NTC = true;
 

@@ -357,16 +357,16 @@ namespace UCD_Win
       // Задание обработчиков
       hMenu_Show = _hMenu_Show;
       
-      // The static SetFon and Resize_Data_Dev_Line_Table act on the most recently constructed form
+      // The static SetFont and Resize_Data_Dev_Line_Table act on the most recently constructed form
       // through hMenu.
       hMenu = this;
 
       // Установка шрифта
-      SetFon(Settings.Default.Diagnostics_Menu_Font);
+      SetFont(Settings.Default.Diagnostics_Menu_Font);
     }
 
     // Установка шрифта для всех надписей на форме
-    static internal void SetFon(Font New_Font)
+    static internal void SetFont(Font New_Font)
     {
       // Before any form is constructed, a font change does nothing.
       if (hMenu != null)
@@ -1018,7 +1018,7 @@ namespace UCD_Win
               ListViewItem.ListViewSubItem Sub_Item_IPDOTA8 = new ListViewItem.ListViewSubItem();
               ListViewItem.ListViewSubItem Sub_Item_IPDOTA9 = new ListViewItem.ListViewSubItem();
 
-              // Sub-items get the table font explicitly. SetFon later changes every sub-item font
+              // Sub-items get the table font explicitly. SetFont later changes every sub-item font
               // on its own.
               Sub_Item_IPDOTA7.Font = Data_Dev_Line_Table.Font;
               Sub_Item_IPDOTA8.Font = Data_Dev_Line_Table.Font;
@@ -1416,7 +1416,7 @@ namespace UCD_Win
     // Функция переведена в статичекий вид
     static void Resize_Data_Dev_Line_Table()
     {
-      // This is static so that the static SetFon can call it.
+      // This is static so that the static SetFont can call it.
       if (hMenu != null)
       {
         if (hMenu.Data_Dev_Line_Table.Items.Count > 0)

@@ -53,7 +53,7 @@ namespace UCD_Win
         private Show_Service_Menu hService_Menu_Show;
 
         /// <summary>
-        /// Holds the last constructed form. The static SetFon and Update_Data_Scan_Line reach the
+        /// Holds the last constructed form. The static SetFont and Update_Data_Scan_Line reach the
         /// form only through this field.
         /// </summary>
         private static Search_Menu hMenu = null;    
@@ -86,7 +86,7 @@ namespace UCD_Win
             this.Autoscroll.Checked = ConfigParser.SearchMenuCFG.Autoscroll;
 
             hMenu = this;
-            SetFon(UCD_Win.Properties.Settings.Default.Search_Menu_Font);
+            SetFont(UCD_Win.Properties.Settings.Default.Search_Menu_Font);
 
         }
 
@@ -94,7 +94,7 @@ namespace UCD_Win
         /// Applies a font to the form held in hMenu. Before any form is created the call does
         /// nothing.
         /// </summary>
-        internal static void SetFon(Font New_Font) {
+        internal static void SetFont(Font New_Font) {
             if (hMenu != null) {
                 hMenu.Data_Dev_Line_Table.Font = New_Font;
                 hMenu.label1.Font = New_Font;
@@ -386,7 +386,7 @@ namespace UCD_Win
             // skip st_UnConnect entries unless ShowAllDev is set.
             if (Mode == 1) {
                 if (DataLineDevList.Count > 0) {
-                    Int32 UnRedListCount;
+                    Int32 LastItem;
                     Out_Data_Thread_Search_Dev outdata = DataLineDevList[DataLineDevList.Count - 1];
 
                     if (ShowAllDev || (!ShowAllDev && outdata.StateDev != StateDevice.st_UnConnect)) {
@@ -414,11 +414,11 @@ namespace UCD_Win
                         Data_Dev_Line_Table.Items.Add(tmpItem);
 
                         if (Autoscroll.Checked == true) {
-                            UnRedListCount = Data_Dev_Line_Table.Items.Count;
-                            if (UnRedListCount > 0) {
-                                UnRedListCount--;
+                            LastItem = Data_Dev_Line_Table.Items.Count;
+                            if (LastItem > 0) {
+                                LastItem--;
                             }
-                            Data_Dev_Line_Table.EnsureVisible(UnRedListCount);
+                            Data_Dev_Line_Table.EnsureVisible(LastItem);
                         }
 
                     }

@@ -376,8 +376,8 @@ namespace UCD_Win
             // 
             this.Thread_Service.WorkerReportsProgress = true;
             this.Thread_Service.WorkerSupportsCancellation = true;
-            this.Thread_Service.DoWork += new System.ComponentModel.DoWorkEventHandler(this.Thread_Service_DoWork_2);
-            this.Thread_Service.ProgressChanged += new System.ComponentModel.ProgressChangedEventHandler(this.Thread_Service_ProgressChanged_1);
+            this.Thread_Service.DoWork += new System.ComponentModel.DoWorkEventHandler(this.Thread_Service_DoWork);
+            this.Thread_Service.ProgressChanged += new System.ComponentModel.ProgressChangedEventHandler(this.Thread_Service_ProgressChanged);
             // 
             // Thread_Write_New_Adr
             // 

@@ -24,7 +24,7 @@ namespace UCD_Win
         private int Set_Label_Detect_TypeDev_Ok = 0x40;
 
         /// <summary>
-        /// This is the last instance constructed. The static SetFon acts on it and does nothing
+        /// This is the last instance constructed. The static SetFont acts on it and does nothing
         /// before the first constructor has run.
         /// </summary>
         private static Service_Menu hMenu;
@@ -94,7 +94,7 @@ namespace UCD_Win
             BKA_Ch_2_Enable.CheckedChanged += new System.EventHandler(this.Checked_Label_Update);
 
             // This runs after hMenu = this, so the saved font applies to this instance.
-            SetFon(Properties.Settings.Default.Service_Menu_Font);
+            SetFont(Properties.Settings.Default.Service_Menu_Font);
         }
 
         /// <summary>
@@ -102,7 +102,7 @@ namespace UCD_Win
         /// control inside the group boxes of the three settings panels. On the BPKPA panel the
         /// group boxes themselves get the font too, so their captions change as well.
         /// </summary>
-        static internal void SetFon(Font New_Font)
+        static internal void SetFont(Font New_Font)
         {
             if (Service_Menu.hMenu != null)
             {
@@ -282,7 +282,7 @@ namespace UCD_Win
         /// This is the polling worker. Each pass checks for cancellation, follows address changes,
         /// runs one step of the state machine, and reports to the UI thread through ReportProgress.
         /// </summary>
-        private void Thread_Service_DoWork_2(object sender, DoWorkEventArgs e)
+        private void Thread_Service_DoWork(object sender, DoWorkEventArgs e)
         {
             Step_Thread_Service Step = Step_Thread_Service.Step_Init;
             UCD_Port.Err_com_port Err = UCD_Port.Err_com_port.Err_No;
@@ -748,7 +748,7 @@ namespace UCD_Win
         /// Otherwise ProgressPercentage is the flag set, and UserState, when present, is a
         /// General_Data_Dev_Lite.
         /// </summary>
-        private void Thread_Service_ProgressChanged_1(object sender, ProgressChangedEventArgs e)
+        private void Thread_Service_ProgressChanged(object sender, ProgressChangedEventArgs e)
         {
             if (e.ProgressPercentage == 0)
             {

@@ -254,7 +254,7 @@ namespace UCD_Win
             Sound.Text = Sound.Checked ? "Вкл" : "Выкл";
             // The handler is attached only after Checked is set from the config, so building the
             // form never writes SongEnable back to the file.
-            Sound.CheckedChanged += Stop_when_finds_CheckedChanged;
+            Sound.CheckedChanged += Sound_CheckedChanged;
         }
         /// <summary>
         /// Вывод установок 
@@ -359,7 +359,7 @@ namespace UCD_Win
         /// <summary>
         /// Звук
         /// </summary>
-        private void Stop_when_finds_CheckedChanged(object sender, EventArgs e)
+        private void Sound_CheckedChanged(object sender, EventArgs e)
         {
             Config.CFG_Res rs = Config.CFG_Res.CFG_Ok;
             // Every toggle is written at once. A failed write is reported but the checkbox is not
@@ -399,7 +399,7 @@ namespace UCD_Win
                 // The font is stored and saved before it is applied to the open menu.
                 Settings.Default.Search_Menu_Font = FNT; 
                 Settings.Default.Save();
-                Search_Menu.SetFon(FNT);
+                Search_Menu.SetFont(FNT);
             }
           
         }
@@ -422,7 +422,7 @@ namespace UCD_Win
                 }
                 Settings.Default.Service_Menu_Font = FNT; 
                 Settings.Default.Save();
-                Service_Menu.SetFon(FNT);
+                Service_Menu.SetFont(FNT);
             }
           
         }
@@ -445,7 +445,7 @@ namespace UCD_Win
                 }
                 Settings.Default.Diagnostics_Menu_Font = FNT; 
                 Settings.Default.Save();
-                Diagnostics_Menu.SetFon(FNT);
+                Diagnostics_Menu.SetFont(FNT);
             }
           
         }
@@ -473,9 +473,9 @@ namespace UCD_Win
                 Settings.Default.Diagnostics_Menu_Font = FNT;
                 Settings.Default.Sys_Font = FNT; 
                 Settings.Default.Save();
-                Diagnostics_Menu.SetFon(FNT);
-                Service_Menu.SetFon(FNT); 
-                Search_Menu.SetFon(FNT);
+                Diagnostics_Menu.SetFont(FNT);
+                Service_Menu.SetFont(FNT); 
+                Search_Menu.SetFont(FNT);
             }
           
         }
