@@ -585,7 +585,7 @@ namespace UCD_Dev
                 TW_SubLine[i] = (ID_Dev_Lite.ID4 & (0x01 << i)) == 0 ? Type_Work_SubLine.SubLine_NO : Type_Work_SubLine.SubLine_NC;
 
             // Включение контроля шлейфа 1 и 2
-            SubLine_Enable = new bool[2];
+            SubLine_Enable = new bool[Num_Ch];
             for (int i = 0; i < Num_Ch; i++)
                 SubLine_Enable[i] = (ID_Dev_Lite.ID4 & (0x01 << (4 + i))) == 0 ? false : true;
 
@@ -668,7 +668,7 @@ namespace UCD_Dev
                 TW_SubLine[i] = ((Data_Ful_EEPROM.B4 & (0x01 << (2 + i))) == 0) ? Type_Work_SubLine.SubLine_NO : Type_Work_SubLine.SubLine_NC;
 
             // Включение контроля шлейфа 1 и 2
-            SubLine_Enable = new bool[2];
+            SubLine_Enable = new bool[Num_Ch];
             for (int i = 0; i < Num_Ch; i++)
                 SubLine_Enable[i] = ((Data_Ful_EEPROM.B4 & (0x01 << (6 + i))) == 0) ? false : true;
 

@@ -501,7 +501,7 @@ namespace UCD_Port
                     }
                 }
                 Count_Repite++;
-            } while (Count_Repite < 3);
+            } while (Count_Repite < COUNT_REPEAT);
 		
             return rez;
         }
@@ -536,7 +536,7 @@ namespace UCD_Port
                     }
                 }
                 Count_Repite++;
-            } while (Count_Repite < 3);
+            } while (Count_Repite < COUNT_REPEAT);
 
             return rez;
         }
@@ -577,7 +577,7 @@ namespace UCD_Port
                     }
                 }
                 Count_Repite++;
-            } while (Count_Repite < 3);
+            } while (Count_Repite < COUNT_REPEAT);
 
             return rez;
         }
@@ -618,7 +618,7 @@ namespace UCD_Port
                     }
                 }
                 Count_Repite++;
-            } while (Count_Repite < 3);
+            } while (Count_Repite < COUNT_REPEAT);
 
             return rez;
         }
@@ -661,7 +661,7 @@ namespace UCD_Port
                     }
                 }
                 Count_Repite++;
-            } while (Count_Repite < 3);
+            } while (Count_Repite < COUNT_REPEAT);
 
             return rez;
         }
@@ -704,7 +704,7 @@ namespace UCD_Port
                     }
                 }
                 Count_Repite++;
-            } while (Count_Repite < 3);
+            } while (Count_Repite < COUNT_REPEAT);
 
             return rez;
         }
@@ -747,7 +747,7 @@ namespace UCD_Port
                     }
                 }
                 Count_Repite++;
-            } while (Count_Repite < 3);
+            } while (Count_Repite < COUNT_REPEAT);
 
             return rez;
         }
@@ -857,7 +857,7 @@ namespace UCD_Port
                     }
                 }
                 Count_Repite++;
-            } while (Count_Repite < 3);
+            } while (Count_Repite < COUNT_REPEAT);
         
             return rez;
         }
@@ -940,7 +940,7 @@ namespace UCD_Port
                     }
                 }
                 Count_Repite++;
-            } while (Count_Repite < 3);
+            } while (Count_Repite < COUNT_REPEAT);
 
             return rez;
         }
@@ -1214,7 +1214,7 @@ namespace UCD_Port
                     }
                 }
                 Count_Repite = 10;
-            } while (Count_Repite < 3);
+            } while (Count_Repite < COUNT_REPEAT);
 
             return rez;
         }

@@ -538,7 +538,7 @@ namespace UCD_Win
           {
             case TypeDevice.td_IPDOTA:
               // Автоопределение типа текущего извещателя
-              if (Port_UCD.AutoDetect(Adr_Dev) != 0)
+              if (Port_UCD.AutoDetect(Adr_Dev) != Err_com_port.Err_No)
               {
                 Err_Indication = true;
               }
@@ -611,7 +611,7 @@ namespace UCD_Win
               break;
 
             case TypeDevice.td_IPTMA:
-              if (Port_UCD.AutoDetect(Adr_Dev) != 0)
+              if (Port_UCD.AutoDetect(Adr_Dev) != Err_com_port.Err_No)
               {
                 Err_Indication = true;
               }

@@ -1017,10 +1017,10 @@ namespace UCD_Win
                                     BSA_TW_NC_Ch_2.Checked = true;
                                     BSA_TW_NC_Ch_3.Checked = true;
                                     BSA_TW_NC_Ch_4.Checked = true;
-                                    BSA_TW_NO_Ch_1.Checked = Data_BSA.TW_SubLine[0] == 0;
-                                    BSA_TW_NO_Ch_2.Checked = Data_BSA.TW_SubLine[1] == 0;
-                                    BSA_TW_NO_Ch_3.Checked = Data_BSA.TW_SubLine[2] == 0;
-                                    BSA_TW_NO_Ch_4.Checked = Data_BSA.TW_SubLine[3] == 0;
+                                    BSA_TW_NO_Ch_1.Checked = Data_BSA.TW_SubLine[0] == Type_Work_SubLine.SubLine_NO;
+                                    BSA_TW_NO_Ch_2.Checked = Data_BSA.TW_SubLine[1] == Type_Work_SubLine.SubLine_NO;
+                                    BSA_TW_NO_Ch_3.Checked = Data_BSA.TW_SubLine[2] == Type_Work_SubLine.SubLine_NO;
+                                    BSA_TW_NO_Ch_4.Checked = Data_BSA.TW_SubLine[3] == Type_Work_SubLine.SubLine_NO;
                                     break;
                                 case TypeDevice.td_BPKPA:
                                     Data_BPKPA Data_BPKPA = (Data_BPKPA)Data_Dev.Specific_Data_Dev;
@@ -1030,8 +1030,8 @@ namespace UCD_Win
                                     BPKPA_Ch_2_Enable.Text = Data_BPKPA.SubLine_Enable[1] ? "Включен" : "Выключен";
                                     BPKPA_TW_NC_Ch_1.Checked = true;
                                     BPKPA_TW_NC_Ch_2.Checked = true;
-                                    BPKPA_TW_NO_Ch_1.Checked = Data_BPKPA.TW_SubLine[0] == 0;
-                                    BPKPA_TW_NO_Ch_2.Checked = Data_BPKPA.TW_SubLine[1] == 0;
+                                    BPKPA_TW_NO_Ch_1.Checked = Data_BPKPA.TW_SubLine[0] == Type_Work_SubLine.SubLine_NO;
+                                    BPKPA_TW_NO_Ch_2.Checked = Data_BPKPA.TW_SubLine[1] == Type_Work_SubLine.SubLine_NO;
                                     break;
                             }
                         }// if (ID)
