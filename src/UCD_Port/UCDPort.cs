@@ -755,7 +755,6 @@ namespace UCD_Port
         public Err_com_port Write_Full_EEPROM_CRC(byte Adr, UCD_Types.Write_Full_EEPROM_CRC Data)
         {
             byte[] rData;
-            int Count_Repite = 0;
             UCD_Types.Re_Write_Full_EEPROM_CRC IdData = new UCD_Types.Re_Write_Full_EEPROM_CRC();
             Err_com_port rez = Err_com_port.Err_No;
 
@@ -788,7 +787,6 @@ namespace UCD_Port
                     rez = Err_com_port.Err_CRC;
                 }
             }
-            Count_Repite++;
 
             return rez;
         }
@@ -865,7 +863,6 @@ namespace UCD_Port
         public Err_com_port Write_Full_EEPROM(byte Adr, UCD_Types.Write_Full_EEPROM Data)
         {
             byte[] rData;
-            int Count_Repite = 0;
             UCD_Types.Re_Write_Full_EEPROM IdData = new UCD_Types.Re_Write_Full_EEPROM();
             Err_com_port rez = Err_com_port.Err_No;
 
@@ -898,7 +895,6 @@ namespace UCD_Port
                         rez = Err_com_port.Err_CRC;
                     }
                 }
-                Count_Repite++;
         
             return rez;
         }

@@ -962,7 +962,7 @@ namespace UCD_Win
           Item.Text = "Состояние:";
           // With UseItemStyleForSubItems off, each sub-item keeps its own ForeColor. If it is on,
           // the item's style overrides them and the state colour is lost.
-          Item.UseItemStyleForSubItems = false;;
+          Item.UseItemStyleForSubItems = false;
           Item_State.Text = UCD_Devices.StateDev_2_Str(Dev.StateDev);
           Item_State.ForeColor = UCD_Devices.StateDev_2_Color(Dev.StateDev);
 
@@ -1372,9 +1372,8 @@ namespace UCD_Win
       SaveRet = ConfigParser.CFG_Save_DiagnosticsMenu((short)StartAdrVal.Value, (short)EndAdrVal.Value, Stop_when_finds.Checked, Autoscroll.Checked);
       if (SaveRet != CFG_Res.CFG_Ok)
       {
-        MessageBoxButtons Panel = MessageBoxButtons.OK;
         // A failed save is only reported. The form still closes.
-        MessageBox.Show(ConfigParser.CFG_Res_2_Str(SaveRet), "Ошибка файла конфигурации", Panel);
+        MessageBox.Show(ConfigParser.CFG_Res_2_Str(SaveRet), "Ошибка файла конфигурации", MessageBoxButtons.OK);
       }
     }
 

@@ -151,14 +151,11 @@ namespace UCD_Win
                             TypeDevice _TypeDev = TypeDevice.td_UnConnect;
                             StateDevice _StDev = StateDevice.st_UnConnect;
                             string _NameDev, _NameStDev;
-                            Int32 i;
 
-                            i = 0;
                             // The extended request is read only for a device that answered the ID
                             // read. If that read fails, the whole scan ends as an error.
                             if (err == Err_com_port.Err_No) {
-                                i = 0;
-                                err = Port_UCD.Read_Ext_Req_Dev((Byte)(Adr + i), 0, false, ref RG_Ext_Req);
+                                err = Port_UCD.Read_Ext_Req_Dev(Adr, 0, false, ref RG_Ext_Req);
                                 if (err != Err_com_port.Err_No) {
                                     WorkerCompleted = true;
                                     goto SelectErr;
@@ -264,7 +261,7 @@ namespace UCD_Win
         /// start/stop button.
         /// </summary>
         public static void Update_Data_Scan_Line(Int32 CMD, Object Data) {
-            Limiting_Val_Sensor LvS = new Limiting_Val_Sensor(); ;
+            Limiting_Val_Sensor LvS = new Limiting_Val_Sensor();
 
             if (hMenu != null) {
                 switch (CMD) {
@@ -541,7 +538,6 @@ namespace UCD_Win
 
             // Opens the details of the first selected row, using the address kept in its Tag.
             if (IndexItem >= 0 && DataLineDevList.Count > 0) {
-                NumDev = -1;
                 NumDev = (Int32)(Data_Dev_Line_Table.Items[IndexItem].Tag);
                 if (NumDev >= 0) {
                     hService_Menu_Show(NumDev, 1);
@@ -587,7 +583,6 @@ namespace UCD_Win
 
                     if (IndexItem >= 0) {
                         if (DataLineDevList.Count > 0) {
-                            NumDev = -1;
                             NumDev = (Int32)(Data_Dev_Line_Table.Items[IndexItem].Tag);
                             if (NumDev >= 0) {
                                 hService_Menu_Show(NumDev, 1);
@@ -747,7 +742,6 @@ namespace UCD_Win
                 // column.
                 foreach (ListViewItem item in Data_Dev_Line_Table.Items) {
                     if (item.Tag != null) {
-                        Int32 iAdr = (Int32)item.Tag;
                         if ((Int32)item.Tag == dtd.Adr) {
                             ListViewItem.ListViewSubItem nItem = item.SubItems[1];
                             nItem.Text = UCD_Dev.UCD_Devices.TypeDev_2_Str_Slang(dtd.TypeDev);
@@ -769,8 +763,7 @@ namespace UCD_Win
                                                    ShowAllDev.Checked,
                                                    Autoscroll.Checked);
             if (CFG != CFG_Res.CFG_Ok) {
-                MessageBoxButtons butons = MessageBoxButtons.OK;
-                MessageBox.Show(ConfigParser.CFG_Res_2_Str(CFG), "Ошибка файла конфигурации", butons);
+                MessageBox.Show(ConfigParser.CFG_Res_2_Str(CFG), "Ошибка файла конфигурации", MessageBoxButtons.OK);
             }
         
         }

@@ -736,7 +736,7 @@ namespace UCD_Win
                 {
                     // Progress 0 is kept for port errors and carries the error code. Every other
                     // report has at least one flag bit set, so it is never 0.
-                    Thread_Service.ReportProgress((int)0, Err);
+                    Thread_Service.ReportProgress(0, Err);
                 }
             }// while
         }
@@ -781,7 +781,6 @@ namespace UCD_Win
                         }
                         // This gives fixed-width text. 3.5 mA becomes " 3.50" through {0,5:F2}, is
                         // padded to "    3.50", and is shown as "    3.50 мА".
-                        Val = "";
                         Val = string.Format("{0,5:F2}", Data_Dev.Line_Val_mA);
                         Val = Val.PadLeft(8);
                         Val += " мА";

@@ -331,7 +331,6 @@ namespace UCD_Win
                 return;
             }
             BaudRate = Convert.ToInt32(Obj);
-            Name_Com = Convert.ToString(Name_Com);
             // The port is reopened before anything is saved, so the file only ever gets values the
             // port accepted. On failure nothing is written.
             if (Port_UCD.ReOpen_Com(Name_Com, BaudRate) != UCD_Port.Err_com_port.Err_No)
